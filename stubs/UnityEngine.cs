@@ -30,7 +30,7 @@ namespace UnityEngine {
 			return objects.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList()).ToList();
 		}
 		static List<MonoBehaviour> Scripts() {
-			return Live().OfType<MonoBehaviour>().Where(b => b.enabled && b.on).ToList();
+			return Live().OfType<MonoBehaviour>().Where(b => b.on).ToList();
 		}
 		public static void Wake() {
 			if (!running) return;
