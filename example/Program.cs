@@ -129,8 +129,9 @@ public static class Scene {
 				l3.textMissed = Text("Missed", root, "Missed");
 				l3.shootZone = Add<ShootTrigger>("Shoot", root);
 				l3.gunScr = gun;
+				l3.shootZone.targets = new GameObject[3];
 				for (int i = 0; i < 3; i++)
-					Obj("Target", root).AddComponent<BoxCollider>();
+					l3.shootZone.targets[i] = Obj("Target", root).AddComponent<BoxCollider>().gameObject;
 			}
 		}
 		Engine.Frame();

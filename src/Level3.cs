@@ -162,6 +162,7 @@ public class Level3 : MonoBehaviour {
 		sec=60;
 		textSec.text="59";
 		checks=0;
+		shootTarget=0;
 		CheckTrigger[] cT = FindObjectsOfType<CheckTrigger>();
 		for(int i = 0; i < cT.Length;i++){
 			cT[i].isCheck=false;

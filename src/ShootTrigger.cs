@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class ShootTrigger : MonoBehaviour {
 	public bool isShoot;
+	public GameObject[] targets;
 
 	void OnTriggerEnter(Collider other){
 		if(isShoot || other.transform.name!="Body")
@@ -12,5 +13,8 @@ public class ShootTrigger : MonoBehaviour {
 	}
 	public void LevelLoad(){
 		isShoot=false;
+		for(int i = 0; i < targets.Length; i++){
+			targets[i].SetActive(true);
+		}
 	}
 }

@@ -95,6 +95,8 @@ public class GameTests {
 		Assert.Null(GameObject.Find("Target"));
 		Assert.False(Object.FindObjectOfType<CarUral>().rigidbody.isKinematic);
 		Assert.Equal(90, Object.FindObjectOfType<SmoothFollowC>().transform.eulerAngles.y);
+		Assert.Contains("showing: GameGUI, ShootGUI", Play("enter Finish\nclick Menu\nrun 60\nclick Level3\nenter Shoot\nshow"));
+		Assert.NotNull(GameObject.Find("Target"));
 	}
 
 	[Fact]
