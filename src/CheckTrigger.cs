@@ -11,11 +11,11 @@ public class CheckTrigger : MonoBehaviour {
 			Level1 l1 = FindObjectOfType<Level1>();
 			l1.Check();
 		}if(MyButtomEvents.GetLevel()==2){
-			Level2 l1 = FindObjectOfType<Level2>();
-			l1.Check();
+			Level2 l2 = FindObjectOfType<Level2>();
+			l2.Check();
 		}if(MyButtomEvents.GetLevel()==3){
-			Level3 l1 = FindObjectOfType<Level3>();
-			l1.Check();
+			Level3 l3 = FindObjectOfType<Level3>();
+			l3.Check();
 		}
 	}
 }
